@@ -121,6 +121,12 @@ public class carControlls : MonoBehaviour
 			foreach (GameObject ww in zz) {
 				ww.gameObject.transform.position = new Vector3(ww.gameObject.transform.position.x,ww.gameObject.transform.position.y-30,ww.gameObject.transform.position.z);
 			}
+			BoosterIs = true;
+			Physics.IgnoreLayerCollision(8, 9);
+			boostereffect.SetActive(true);
+			camfollow.mee.aireffect.SetActive(true);
+			camfollow.BoosterGui.enabled = true;
+			StartCoroutine("boosterdisable");
 		}
 		
 		if(obj.gameObject.tag == "Timerr")
@@ -308,7 +314,7 @@ public class carControlls : MonoBehaviour
 	{
 		// The rate prompt is skipped once the rate key holds the text "true"; otherwise it works
 		// like CheckShare with a 1.25 s delay.
-		if(PlayerPrefs.GetString (GameEnums.rate) == "true")
+		if(PlayerPrefs.GetString (gameEnum.rate) == "true")
 		{
 			
 		}

@@ -206,7 +206,7 @@ public class HighwayMenu : MonoBehaviour {
 		highwaytitle.SetActive(true);
 		CamRef = cam1a;
 		//fb Connect Btn
-		fb_connect=GUIUtils.FindAndFit("FConnect");
+		fb_connect=GUIItils.FindAndFit("FConnect");
 		//menu titles
 		gametitle=GUIItils.FindAndFit("Gametitle");
 		upgrade_btn=GUIItils.FindAndFit("upgrade_btn");
@@ -469,6 +469,30 @@ public class HighwayMenu : MonoBehaviour {
 				
 			}
 			
+			// Opens the free-coins or buy-coins panel while no panel is open. Its items fade in, and
+			// sendtominscreen lets them take taps 0.5 s later.
+			if(freecoins_gui.GetScreenRect().Contains(Input.mousePosition)&&!Inminiscreen&&!Infreecoinss&&!Inbuycoinss){
+				Infreecoinss=true;
+				moregamesgui.SetActive(false);
+				StartCoroutine("sendtominscreen");
+				iTween.FadeTo(transperent_gui.gameObject,iTween.Hash("alpha",1,"time",0.5));
+				iTween.FadeTo(like_free.gameObject,iTween.Hash("alpha",1,"time",0.5,"delay",0.1));
+				iTween.FadeTo(share_free.gameObject,iTween.Hash("alpha",1,"time",0.5,"delay",0.2));
+				iTween.FadeTo(download_free.gameObject,iTween.Hash("alpha",1,"time",0.5,"delay",0.3));
+				iTween.FadeTo(home_gui.gameObject,iTween.Hash("alpha",1,"time",0.5,"delay",0.4));
+			}
+			if(buycoins_gui.GetScreenRect().Contains(Input.mousePosition)&&!Inminiscreen&&!Infreecoinss&&!Inbuycoinss){
+				Inbuycoinss=true;
+				moregamesgui.SetActive(false);
+				StartCoroutine("sendtominscreen");
+				iTween.FadeTo(transperent_gui.gameObject,iTween.Hash("alpha",1,"time",0.5));
+				iTween.FadeTo(minipack.gameObject,iTween.Hash("alpha",1,"time",0.5,"delay",0.1));
+				iTween.FadeTo(superpack.gameObject,iTween.Hash("alpha",1,"time",0.5,"delay",0.2));
+				iTween.FadeTo(ultrapack.gameObject,iTween.Hash("alpha",1,"time",0.5,"delay",0.3));
+				iTween.FadeTo(hugepack.gameObject,iTween.Hash("alpha",1,"time",0.5,"delay",0.4));
+				iTween.FadeTo(noads.gameObject,iTween.Hash("alpha",1,"time",0.5,"delay",0.4));
+				iTween.FadeTo(home_gui.gameObject,iTween.Hash("alpha",1,"time",0.5,"delay",0.5));
+			}
 			// Closes the coin panels. The panel items fade out in staggered order and all check
 			// marks are hidden.
 			if(home_gui.GetScreenRect().Contains(Input.mousePosition)&&Inminiscreen){

@@ -186,7 +186,7 @@ public class camfollow : MonoBehaviour
 		displayMinutes2 = 0;
         CamRef = GameObject.Find("camreff");
 		PathChanger.TracksCalledtimes=0;
-		levelfailBg = GUIUtils.FindAndFit ("LevelfailBg");
+		levelfailBg = GUIItils.FindAndFit ("LevelfailBg");
 		TryagainHolder.SetActive(false);
 		sharePopUp.SetActive(false);
 		rateMePopUp.SetActive(false);
@@ -204,20 +204,20 @@ public class camfollow : MonoBehaviour
 		target = GameObject.FindGameObjectWithTag ("Player").transform;
 		aireffect.SetActive(false);
 
-		ScoreGui = GUIUtils.FindAndFit ("SCORE_gui");
-		TimerGui = GUIUtils.FindAndFit ("TimerGui");
-		DistanceGui = GUIUtils.FindAndFit ("DistanceGui");
+		ScoreGui = GUIItils.FindAndFit ("SCORE_gui");
+		TimerGui = GUIItils.FindAndFit ("TimerGui");
+		DistanceGui = GUIItils.FindAndFit ("DistanceGui");
 
-		PauseGui = GUIUtils.FindAndFit ("pausegui");
-		Pauseboardd = GUIUtils.FindAndFit ("PAUSE_board");
-		Closebtn = GUIUtils.FindAndFit ("closebtn");
+		PauseGui = GUIItils.FindAndFit ("pausegui");
+		Pauseboardd = GUIItils.FindAndFit ("PAUSE_board");
+		Closebtn = GUIItils.FindAndFit ("closebtn");
 
-		PauseBgg = GUIUtils.FindAndFit ("pausebg");
+		PauseBgg = GUIItils.FindAndFit ("pausebg");
 		pause_Sound = GUIItils.FindAndFit ("options_Sound");
 
-		PauseMoregames = GUIUtils.FindAndFit ("pause moregames");
-		PauseTryagain = GUIUtils.FindAndFit ("pausehome");
-		PauseHome = GUIUtils.FindAndFit ("pausetryagain");
+		PauseMoregames = GUIItils.FindAndFit ("pause moregames");
+		PauseTryagain = GUIItils.FindAndFit ("pausehome");
+		PauseHome = GUIItils.FindAndFit ("pausetryagain");
 
 		PauseHolderr.SetActive(false);
 		GetComponent<AudioSource>().volume = 0.4f;
@@ -571,6 +571,8 @@ public class camfollow : MonoBehaviour
 					StartCoroutine("playCarSound");
 					resettasker ();
 					AssigingTask = false;
+					PlayAreaButtons.SetActive(true);
+					HeroCar.GetComponent<carControlls>().enabled = true;
                 
             }
         }

@@ -1,0 +1,12 @@
+// The example host: plays Unity's part for the game. It builds the scenes, starts on the Menu (or the
+// scene named second) with PlayerPrefs kept in the file named first, if any, and runs the commands
+// typed on standard input, one a line.
+using System;
+
+Commands.Start(args.Length > 0 ? args[0] : null, args.Length > 1 ? args[1] : "Menu");
+string line;
+while ((line = Console.ReadLine()) != null)
+{
+	Console.WriteLine("$ " + line);
+	Commands.Run(line);
+}
