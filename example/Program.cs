@@ -1,7 +1,8 @@
 // The example host: plays Unity's part for the game. It builds the scenes, starts on the Menu (or the
 // scene named second) with PlayerPrefs kept in the file named first, if any, and runs the commands
-// typed on standard input, one a line.
+// typed on standard input, one a line, until it ends, when the game quits.
 using System;
+using UnityEngine;
 
 Commands.Start(args.Length > 0 ? args[0] : null, args.Length > 1 ? args[1] : "Menu");
 string line;
@@ -10,3 +11,4 @@ while ((line = Console.ReadLine()) != null)
 	Console.WriteLine("$ " + line);
 	Commands.Run(line);
 }
+Host.Quit();

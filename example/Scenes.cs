@@ -171,7 +171,7 @@ public static class Scenes
 		paths.oboxx = Text("oboxx", 0.72f, 0.93f);
 		paths.oboxx2 = Text("oboxx2", 0.32f, 0.93f);
 
-		var traffic = Obj("enemycars").AddComponent<enemycars>();
+		var traffic = Obj("Traffic").AddComponent<enemycars>();
 		traffic.cars = Enumerable.Range(0, 6).Select(TrafficCar).ToArray();
 		Pickup("Coin", "Coinss", 40, -3.5f);
 		Pickup("Booster", "Boosterr", 80, 0);

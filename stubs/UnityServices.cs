@@ -141,6 +141,8 @@ namespace UnityEngine
 		public static void Prefab(string name, Func<GameObject> make) { Engine.prefabs[name] = make; }
 		public static void PrefsFile(string path) { PlayerPrefs.Read(path); }
 		public static void Load(string name) { Engine.Load(name); }
+		/// <summary>The player quits: as Unity does, PlayerPrefs are saved.</summary>
+		public static void Quit() { PlayerPrefs.Save(); }
 		public static void Frame() { Engine.Frame(); }
 		public static void Run(float seconds) { for (int i = Mathf.RoundToInt(seconds * 60); i > 0; i--) Engine.Frame(); }
 

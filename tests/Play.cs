@@ -41,6 +41,14 @@ public static class Play
 		return output.ToString();
 	}
 
+	/// <summary>A new PlayerPrefs file holding the given lines: key, tab, i or s, tab, value.</summary>
+	public static string Prefs(params string[] lines)
+	{
+		string file = Path.GetTempFileName();
+		File.WriteAllLines(file, lines);
+		return file;
+	}
+
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 	public static GameObject Hero { get { return GameObject.FindGameObjectWithTag("Player"); } }
