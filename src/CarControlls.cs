@@ -176,7 +176,7 @@ public class carControlls : MonoBehaviour
 			}
 			else
 				EngineSmoke.SetActive(false);
-			if(HealthBar_go.transform.localScale.z > 0)
+			if(HealthBar_go.transform.localScale.z > 0.05f)
 			{
 				AllPaths.mee.soundHolder1.GetComponent<AudioSource>().clip = AllPaths.mee.smallhitting;
 				AllPaths.mee.soundHolder1.GetComponent<AudioSource>().PlayOneShot(AllPaths.mee.smallhitting);
@@ -184,7 +184,8 @@ public class carControlls : MonoBehaviour
 				
 				
 				// Each traffic hit takes 0.1 off the z scale, so a full bar of 0.5 allows five
-				// hits. The next hit, at z of 0 or just below, fails the level.
+				// hits. The next hit fails the level. Five float steps of 0.1 leave z just above 0, so
+				// less than half a hit left counts as empty.
 				HealthBar_go.transform.localScale = new Vector3 (HealthBar_go.transform.localScale.x, HealthBar_go.transform.localScale.y, HealthBar_go.transform.localScale.z - 0.1f);
 				justhitted = true;
 				StartCoroutine(hittedstop(collided));
@@ -195,7 +196,7 @@ public class carControlls : MonoBehaviour
 				
 				collided.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(120, 0, 0);
 			}
-			else if(HealthBar_go.transform.localScale.z <= 0)
+			else if(HealthBar_go.transform.localScale.z <= 0.05f)
 			{
 				AllPaths.mee.soundHolder1.GetComponent<AudioSource>().clip = AllPaths.mee.bighitting;
 				AllPaths.mee.soundHolder1.GetComponent<AudioSource>().PlayOneShot(AllPaths.mee.bighitting);

@@ -195,7 +195,8 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public RigidbodyConstraints constraints;
-		public void AddForce(float x, float y, float z) { velocity = velocity + new Vector3(x, y, z); }
+		/// <summary>A force on a body of mass 1, for this frame: velocity changes by force times deltaTime.</summary>
+		public void AddForce(float x, float y, float z) { velocity = velocity + new Vector3(x, y, z) * Time.deltaTime; }
 
 		/// <summary>One frame's move; a body at or above the road at y 0 stays on it.</summary>
 		internal void Step(float dt)
