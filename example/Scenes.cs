@@ -235,29 +235,30 @@ public static class Scenes
 		Gui("LevelfailBg", 0, 0, 1024, 768, tryagain.transform);
 		Gui("Criminlescaped_guii", 0.3f, 0.75f, 400, 80, tryagain.transform);
 		Gui("Scorebox2_gui", 0.5f, 0.2f, 400, 300, tryagain.transform);
-		Gui("Achiev_gui", 0.05f, 0.06f, 120, 60, tryagain.transform);
-		Gui("facebooks", 0.2f, 0.06f, 120, 60, tryagain.transform);
-		Gui("home_gui", 0.45f, 0.06f, 120, 60, tryagain.transform);
-		Gui("chaseagain_gui", 0.7f, 0.06f, 120, 60, tryagain.transform);
+		Gui("Achiev_gui", 0.05f, 0.15f, 120, 60, tryagain.transform);
+		Gui("facebooks", 0.2f, 0.15f, 120, 60, tryagain.transform);
+		Gui("home_gui", 0.45f, 0.15f, 120, 60, tryagain.transform);
+		Gui("chaseagain_gui", 0.7f, 0.15f, 120, 60, tryagain.transform);
 		page.LevelScore = Text("LevelScore", 0, 0, tryagain.transform);
 		page.ScoreeText = Text("ScoreeText", 0, 0, tryagain.transform);
 		page.TotalDistanceText = Text("TotalDistanceText", 0, 0, tryagain.transform);
 		page.OvertakesText = Text("OvertakesText", 0, 0, tryagain.transform);
 		page.TimeBonusText = Text("TryagainTimeBonusText", 0, 0, tryagain.transform);
 		follow.TryagainHolder = tryagain;
-		follow.sharePopUp = Popup("SharePopUp", "ShareBg", "shareBtn", "shareCloseBtn", tryagain, (p, t) => p.shareText = follow.sharetext = t);
-		follow.rateMePopUp = Popup("RateMePopUp", "RateMeBg", "rateMeBtn", "rateMeCloseBtn", tryagain, (p, t) => p.rateMeText = follow.ratetext = t);
+		follow.sharePopUp = Popup("SharePopUp", "ShareBg", "shareBtn", "shareCloseBtn", 0, tryagain, (p, t) => p.shareText = follow.sharetext = t);
+		follow.rateMePopUp = Popup("RateMePopUp", "RateMeBg", "rateMeBtn", "rateMeCloseBtn", 0.5f, tryagain, (p, t) => p.rateMeText = follow.ratetext = t);
 	}
 
-	static GameObject Popup(string name, string bg, string ok, string close, GameObject tryagain, System.Action<TryagainGui_page, GUIText> text)
+	/// <summary>A popup on the left (x 0) or right (x 0.5) half, so that both can be up at once.</summary>
+	static GameObject Popup(string name, string bg, string ok, string close, float x, GameObject tryagain, System.Action<TryagainGui_page, GUIText> text)
 	{
 		var popup = Obj(name);
 		var page = popup.AddComponent<TryagainGui_page>();
 		page.tryAgainHolder = tryagain;
-		Gui(bg, 0.25f, 0.25f, 500, 380, popup.transform);
-		Gui(ok, 0.35f, 0.3f, 120, 60, popup.transform);
-		Gui(close, 0.65f, 0.65f, 60, 60, popup.transform);
-		text(page, Text(name + "Text", 0.3f, 0.5f, popup.transform));
+		Gui(bg, x + 0.02f, 0.3f, 380, 380, popup.transform);
+		Gui(ok, x + 0.1f, 0.35f, 120, 60, popup.transform);
+		Gui(close, x + 0.4f, 0.7f, 40, 40, popup.transform);
+		text(page, Text(name + "Text", x + 0.1f, 0.55f, popup.transform));
 		return popup;
 	}
 
