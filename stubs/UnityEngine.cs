@@ -98,7 +98,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 	}
 
@@ -215,7 +214,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 		public Collider collider;
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	internal static class Engine

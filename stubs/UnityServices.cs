@@ -57,7 +57,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static string loadedLevelName { get { return Engine.scene; } }
 		/// <summary>The scene changes after the current frame.</summary>
 		public static void LoadLevel(string name) { Engine.pendingScene = name; }
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
