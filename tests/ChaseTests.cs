@@ -121,6 +121,9 @@ public class ChaseTests
 		Assert.True(next.activeInHierarchy);
 		Play.Run("wait 0.1");
 		Assert.False(next.activeInHierarchy);
+		Play.Run("wait 11.5");
+		Assert.True(next.activeInHierarchy && next.GetComponent<enemycarMovement>().enabled);
+		Assert.False(next.GetComponent<Collider>().isTrigger);
 		for (int i = 0; i < 4; i++) Play.Run("hit enemycars\nwait 0.5");
 		Assert.True(car.EngineSmoke.activeInHierarchy);
 		Assert.True(car.controls);

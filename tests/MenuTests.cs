@@ -159,7 +159,11 @@ public class MenuTests
 	{
 		Play.Start();
 		string said = "";
-		for (int i = 0; i < 100 && !said.Contains("devlog error getting dggame data"); i++) said += Play.Run("wait 0.5");
+		for (int i = 0; i < 300 && !said.Contains("devlog error getting dggame data"); i++)
+		{
+			said += Play.Run("wait 0.1");
+			System.Threading.Thread.Sleep(50);
+		}
 		Assert.Contains("devlog error getting dggame data", said);
 		Assert.Contains("OpenURL: market://details?id=com.examplegames.highway3d", Play.Run("wait 17\nclick freecoins_gui\nwait 0.6\nclick download_free"));
 	}
