@@ -325,7 +325,7 @@ namespace UnityEngine
 				foreach (var mb in Scripts())
 					if (!mb.started && mb.awoken && Runs(mb)) { mb.started = starting = true; Call(mb, "Start"); }
 			}
-			foreach (var rb in objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody>()).Where(rb => rb != null).ToList())
+			foreach (var rb in Active().Select(g => g.GetComponent<Rigidbody>()).Where(rb => rb != null))
 				rb.Step(Time.deltaTime);
 			foreach (var mb in Scripts())
 				if (mb.started && Runs(mb)) Call(mb, "Update");
