@@ -31,8 +31,7 @@ public static class Commands
 			case "key":
 				if (!Enum.TryParse(allButLast, out KeyCode key)) { Say("no key " + allButLast); break; }
 				Host.KeyDown(key);
-				Host.Frame();
-				Host.Run(last - 1 / 60f);
+				Hold(last);
 				Host.KeyUp(key);
 				break;
 			case "hit": Contact(rest, true); break;
@@ -81,9 +80,15 @@ public static class Commands
 		var at = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
 		if (at.x < 0 || at.x >= Screen.width || at.y < 0 || at.y >= Screen.height) { Say("refused: " + name + " lies off screen, at " + r); return; }
 		Host.Press(at);
+		Hold(seconds);
+		Host.Release();
+	}
+
+	/// <summary>Frames for the seconds given, one at least.</summary>
+	static void Hold(float seconds)
+	{
 		Host.Frame();
 		Host.Run(seconds - 1 / 60f);
-		Host.Release();
 	}
 
 	static void Contact(string name, bool collision)
