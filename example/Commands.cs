@@ -51,9 +51,12 @@ public static class Commands
 				if (words[1] == "share") gameConfigs.ShareLevels_ex = levels; else gameConfigs.RateLevels_ex = levels;
 				break;
 			case "show":
-				Say("scene: " + Host.SceneName);
+				var car = GameObject.FindGameObjectWithTag("Player");
+				Say("scene: " + Host.SceneName + (car != null ? ", player's car: " + car.name : ""));
 				foreach (var text in Host.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<GUIText>()).Where(t => t != null && t.enabled))
 					Say(text.name + ": " + text.text + (text.color.a < 0.01f ? " (faded out)" : ""));
+				Say("on screen: " + string.Join(", ", Host.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<GUITexture>())
+					.Where(t => t != null && t.enabled && t.color.a >= 0.01f && OnScreen(t)).Select(t => t.name)));
 				break;
 			case "prefs":
 				foreach (var p in Host.Prefs.OrderBy(p => p.Key)) Say(p.Key + " = " + p.Value);
@@ -76,12 +79,22 @@ public static class Commands
 	{
 		var gui = Named(name)?.GetComponent<GUITexture>();
 		if (gui == null) { Say("nothing to tap: " + name); return; }
-		var r = gui.GetScreenRect();
-		var at = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
-		if (at.x < 0 || at.x >= Screen.width || at.y < 0 || at.y >= Screen.height) { Say("refused: " + name + " lies off screen, at " + r); return; }
-		Host.Press(at);
+		if (!OnScreen(gui)) { Say("refused: " + name + " lies off screen, at " + gui.GetScreenRect()); return; }
+		Host.Press(Centre(gui));
 		Hold(seconds);
 		Host.Release();
+	}
+
+	static Vector2 Centre(GUITexture gui)
+	{
+		var r = gui.GetScreenRect();
+		return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+	}
+
+	static bool OnScreen(GUITexture gui)
+	{
+		var at = Centre(gui);
+		return at.x >= 0 && at.x < Screen.width && at.y >= 0 && at.y < Screen.height;
 	}
 
 	/// <summary>Frames for the seconds given, one at least.</summary>

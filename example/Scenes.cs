@@ -95,6 +95,7 @@ public static class Scenes
 		menu.taptocontinue = Text("taptocontinue", 0.4f, 0.1f, null, "Tap to continue");
 		menu.AvailableMoney_txt = Text("AvailableMoney_txt", 0.78f, 0.92f);
 		menu.carCost_txt = Text("carCost_txt", 0.47f, 0.1f);
+		menu.carCost_txt.enabled = false;
 
 		Gui("Gametitle", 0, 0.85f, 400, 80);
 		Gui("upgrade_btn", 0.02f, 0.72f, 160, 50);
@@ -102,12 +103,12 @@ public static class Scenes
 		Gui("settings_btn", 0.32f, 0, 120, 60);
 		Gui("rolloversettings_btn", 0.32f, 0.72f, 120, 50);
 		Gui("availablemoney_gui", 0.75f, 0.9f, 200, 50);
-		Gui("costbox_gui", 0.45f, 0, 120, 60);
+		Gui("costbox_gui", 0.45f, 0, 120, 60).enabled = false;
 		Gui("prevarrow", 0, 0.5f, 80, 80);
 		Gui("nextarrow", 0, 0.5f, 80, 80);
 		Gui("Achiev_gui", 0.02f, 0, 120, 60);
 		Gui("leader_gui", 0.17f, 0, 120, 60);
-		Gui("buyCar_gui", 0.62f, 0, 120, 60);
+		Gui("buyCar_gui", 0.62f, 0, 120, 60).enabled = false;
 		Gui("play_gui", 0.8f, 0, 120, 60);
 		Gui("UnlockAllVehicles", 0.4f, 0.72f, 200, 50);
 		Gui("FConnect", 0.62f, 0.18f, 120, 60);

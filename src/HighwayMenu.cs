@@ -126,7 +126,7 @@ public class HighwayMenu : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Marks car1 in PlayerPrefs so that the car-1 branch in the arrow handlers shows play instead
+	/// Marks car1 in PlayerPrefs and owned for this session so that the car-1 branch in the arrow handlers shows play instead
 	/// of the login button.
 	/// </summary>
 	public void CheckForSecondCar(){
@@ -140,6 +140,7 @@ public class HighwayMenu : MonoBehaviour {
 		
 		Debug.Log ("CHK>>>>in second car");
 		PlayerPrefs.SetString(gameEnum.car1,"true");
+		CarsBuyed[1]=1;
 	}
 	void Start () {
 

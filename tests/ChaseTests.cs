@@ -56,12 +56,17 @@ public class ChaseTests
 	[Fact]
 	public void StoreOnTheBriefingLeavesThroughLoadingForTheMenuCarPage()
 	{
-		Play.Start("MainGame", Play.Prefs("Noofplays\ti\t1"));
-		Play.Run("wait 6.5\nclick store_gui\nwait 0.02");
+		Play.Start("Menu", Play.Prefs("Noofplays\ti\t1", "car2\ts\ttrue", "TotalCoins\ti\t150000"));
+		Play.Run("wait 17\nclick prevarrow\nwait 2.5\nclick prevarrow\nwait 2.5\nclick play_gui\nwait 7\nclick store_gui\nwait 0.02");
 		Assert.Equal("loading", Host.SceneName);
 		Play.Run("wait 0.1");
 		Assert.Equal("Menu", Host.SceneName);
 		Assert.Same(HighwayMenu.mee.cam4a, HighwayMenu.mee.CamRef);
+		Assert.False(Play.Find("highwaytitle"));
+		string shown = Play.Run("wait 4\nshow\nclick buyCar_gui");
+		Assert.Contains("play_gui", shown);
+		Assert.DoesNotContain("buyCar_gui", shown);
+		Assert.Equal(150000, PlayerPrefs.GetInt(gameEnum.TotalCoins));
 	}
 
 	[Fact]

@@ -71,15 +71,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void PlayStartsTheGameWithThePickedCar()
-	{
-		Play.Start("Menu", Play.Prefs("car1\ts\ttrue"));
-		Play.Run("wait 17\nclick prevarrow\nwait 2.5\nclick play_gui\nwait 1");
-		Assert.Equal("MainGame", Host.SceneName);
-		Assert.Equal("HeroCar1(Clone)", Play.Hero.name);
-	}
-
-	[Fact]
 	public void SettingsAndUpgradeSwitchPagesAndIgnoreTapsForAFractionOfASecond()
 	{
 		Play.Start();
@@ -152,6 +143,12 @@ public class MenuTests
 		Play.Run("click prevarrow\nwait 2.5\nsend Main Camera CheckForSecondCar");
 		Assert.True(Shown("play_gui"));
 		Assert.Equal("true", PlayerPrefs.GetString(gameEnum.car1));
+		Play.Run("click nextarrow\nwait 2.5\nclick prevarrow\nwait 2.5");
+		Assert.True(Shown("play_gui"));
+		Assert.False(Shown("FConnect"));
+		Play.Run("click play_gui\nwait 1");
+		Assert.Equal("MainGame", Host.SceneName);
+		Assert.Equal("HeroCar1(Clone)", Play.Hero.name);
 	}
 
 	[Fact]
@@ -166,18 +163,5 @@ public class MenuTests
 		}
 		Assert.Contains("devlog error getting dggame data", said);
 		Assert.Contains("OpenURL: market://details?id=com.examplegames.highway3d", Play.Run("wait 17\nclick freecoins_gui\nwait 0.6\nclick download_free"));
-	}
-
-	[Fact]
-	public void FromTheStoreButtonsTheMenuSkipsTheIntro()
-	{
-		Play.Start();
-		HighwayMenu.callstore = true;
-		Host.Load("Menu");
-		Play.Run("wait 0.1");
-		Assert.Same(Menu.cam4a, Menu.CamRef);
-		Assert.False(Play.Find("highwaytitle"));
-		Play.Run("wait 2\nclick play_gui\nwait 1");
-		Assert.Equal("MainGame", Host.SceneName);
 	}
 }
