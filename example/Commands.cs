@@ -48,7 +48,9 @@ public static class Commands
 				break;
 			case "config":
 				var levels = words.Length > 2 ? words[2].Split(',').Select(int.Parse).ToList() : new System.Collections.Generic.List<int>();
-				if (words[1] == "share") gameConfigs.ShareLevels_ex = levels; else gameConfigs.RateLevels_ex = levels;
+				string popupText = string.Join(" ", words.Skip(3));
+				if (words[1] == "share") { gameConfigs.ShareLevels_ex = levels; gameConfigs.Share_text = popupText; }
+				else { gameConfigs.RateLevels_ex = levels; gameConfigs.Rate_text = popupText; }
 				break;
 			case "show":
 				var car = GameObject.FindGameObjectWithTag("Player");

@@ -180,8 +180,8 @@ public static class Scenes
 		Sound("Coinssound");
 		Sound("Skidobj");
 		Sound("crashpbj");
-		Gui("a100", 0.45f, -1, 100, 40);
-		Gui("a250", 0.45f, -1, 100, 40);
+		Gui("a100", 0, -1, 100, 40);
+		Gui("a250", 0, -1, 100, 40);
 
 		// The HUD.
 		follow.Timer_text = Text("Timer_text", 0.52f, 0.93f);

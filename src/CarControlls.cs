@@ -78,6 +78,7 @@ public class carControlls : MonoBehaviour
 		CarCam_obj.SetActive(false);
 		boostereffect.SetActive(false);
 		BoosterIs = false;
+		Physics.IgnoreLayerCollision(8, 9, false);
 		AccelwithUP = false;
 		firstRun = false;
 		mee = this;

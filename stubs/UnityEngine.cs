@@ -253,7 +253,13 @@ namespace UnityEngine
 			var ps = m.GetParameters();
 			var a = ps.Select((p, i) => i >= args.Length ? null : p.ParameterType == typeof(int) ? Mathf.RoundToInt(Convert.ToSingle(args[i])) : p.ParameterType == typeof(float) ? Convert.ToSingle(args[i]) : args[i]).ToArray();
 			try { return m.Invoke(mb, a); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+			catch (TargetInvocationException e) { Report(e.InnerException, mb, name); return null; }
+		}
+
+		/// <summary>A script's exception, as Unity's console shows it; the caller goes on.</summary>
+		static void Report(Exception e, MonoBehaviour mb, string method)
+		{
+			Console.WriteLine(e.GetType().Name + ": " + e.Message + " (in " + mb.GetType().Name + "." + method + ")");
 		}
 
 		internal static void AwakeAll()
@@ -273,7 +279,8 @@ namespace UnityEngine
 
 		static void Step(Routine r)
 		{
-			if (!r.it.MoveNext()) { r.handle.done = true; return; }
+			try { if (!r.it.MoveNext()) { r.handle.done = true; return; } }
+			catch (Exception e) { Report(e, r.owner, r.it.GetType().Name.Split('<', '>')[1]); r.handle.done = true; return; }
 			r.wait = r.it.Current;
 			r.frame = frame;
 			if (r.wait is WaitForSeconds w) r.until = Time.now + w.seconds;

@@ -15,7 +15,7 @@ public class CatchTests
 	public void RammingTheThiefCatchesHimAndOpensTheListedPopupsAndTheAd()
 	{
 		ChaseTests.Chase();
-		Play.Run("config share 1\nconfig rate 1,3\nhit Theif0");
+		Play.Run("config share 1 Tell your friends\nconfig rate 1,3\nhit Theif0");
 		Assert.Equal(0.496f, Play.Find("Health1").transform.localScale.z, 4);
 		Assert.False(carControlls.TheifDied);
 		Assert.Equal(125, 1 + Catch("Theif0"));
@@ -26,6 +26,7 @@ public class CatchTests
 		Assert.True(Play.Get<KillingThief>("Theif0").enabled);
 		Play.Run("wait 0.95");
 		Assert.NotNull(Play.Find("SharePopUp"));
+		Assert.Contains("SharePopUpText: Tell your friends", Play.Run("show"));
 		Assert.Null(Play.Find("RateMePopUp"));
 		Play.Run("wait 0.25");
 		Assert.NotNull(Play.Find("RateMePopUp"));

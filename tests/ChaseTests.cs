@@ -149,6 +149,7 @@ public class ChaseTests
 		Assert.Equal(250, car.levelScore);
 		Play.Run("wait 0.45");
 		Assert.InRange(Play.Find("a250").transform.position.y, 0.2f, 0.5f);
+		Assert.Contains("a250", Play.Run("show"));
 		hero = Play.Hero.transform.position;
 		Play.Run(string.Format("move enemycar0 {0} 0 3.5\ntouch enemycar0\nwait 0.3", hero.x + 8));
 		Assert.Equal(350, car.levelScore);
@@ -216,12 +217,14 @@ public class ChaseTests
 		Assert.False(carControlls.Ispause);
 		Assert.NotNull(Play.Find("NewPlayareabtns"));
 		Assert.True(Play.Hero.transform.position.x > x);
-		Play.Run("click pausegui\nclick pausetryagain");
+		Play.Run("touch Boosterr\nclick pausegui\nclick pausetryagain");
 		Assert.Equal("loading", Host.SceneName);
 		Play.Run("wait 0.05");
 		Assert.Equal("MainGame", Host.SceneName);
 		Assert.Equal(1, Time.timeScale);
-		Play.Run("wait 6.5\nclick chase_gui\nclick pausegui\nclick pausehome\nwait 0.05");
+		Play.Run("wait 6.5\nclick chase_gui\nwait 4\nhit enemycars");
+		Assert.Equal(0.4f, carControlls.mee.HealthBar_go.transform.localScale.z, 4);
+		Play.Run("click pausegui\nclick pausehome\nwait 0.05");
 		Assert.Equal("Menu", Host.SceneName);
 	}
 }
