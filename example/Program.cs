@@ -1,10 +1,10 @@
-// The example host: plays Unity's part for the game. It builds the scenes, starts on the Menu (or the
-// scene named second) with PlayerPrefs kept in the file named first, if any, and runs the commands
-// typed on standard input, one a line, until it ends, when the game quits.
+// The example host: plays Unity's part for the game. It builds the scenes, starts on the Menu, the
+// first scene, with PlayerPrefs kept in the file named, if any, and runs the commands typed on
+// standard input, one a line, until it ends, when the game quits.
 using System;
 using UnityEngine;
 
-Commands.Start(args.Length > 0 ? args[0] : null, args.Length > 1 ? args[1] : "Menu");
+Commands.Start(args.Length > 0 ? args[0] : null);
 string line;
 while ((line = Console.ReadLine()) != null)
 {

@@ -68,14 +68,12 @@ public static class Scenes
 	static void Menu()
 	{
 		var camera = Obj("Main Camera", null, 0, 2, -10);
-		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		var menu = camera.AddComponent<HighwayMenu>();
 		menu.cam1a = Point("cam1a", 0, 2, -10);
 		menu.cam2a = Point("cam2a", 6, 3, -8, -30);
 		menu.cam3a = Point("cam3a", 0, 1.5f, -6);
 		menu.cam4a = Point("cam4a", 0, 2, -7);
-		menu.cam5a = Point("cam5a", -6, 2, -7);
 		menu.cam6a = Point("cam6a", 12, 2, -7, 20);
 		menu.dummypos1 = Point("dummypos1", -10, 0, 0);
 		menu.dummypos2 = Point("dummypos2", 10, 0, 0);
@@ -84,13 +82,11 @@ public static class Scenes
 		menu.bribeviaLogo = Obj("bribeviaLogo");
 		menu.highwaytitle = Obj("highwaytitle");
 		menu.SecondCamera = Obj("SecondCamera");
-		menu.SecondCamera.AddComponent<Camera>();
 		menu.singleShotSound = Sound("singleShotSound");
 		menu.CarSwap = Clip("CarSwap");
 		menu.sirenSingle = Clip("sirenSingle");
 		menu.carbuyorplay = Clip("carbuyorplay");
 		menu.moregamesgui = Obj("moregamesgui", null, 0.3f, -5);
-		menu.adfreeBtn = Obj("adfreeBtn");
 		Obj("gameConfigs").AddComponent<gameConfigs>();
 		menu.taptocontinue = Text("taptocontinue", 0.4f, 0.1f, null, "Tap to continue");
 		menu.AvailableMoney_txt = Text("AvailableMoney_txt", 0.78f, 0.92f);
@@ -135,14 +131,11 @@ public static class Scenes
 	static void LoadingScene()
 	{
 		Obj("Loading").AddComponent<Loading>();
-		Text("loading_txt", 0.45f, 0.5f, null, "Loading...");
 	}
 
 	static void MainGame()
 	{
 		var camera = Obj("Main Camera", null, -12, 3, 0);
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioSource>();
 		var follow = camera.AddComponent<camfollow>();
 		var ride = camera.AddComponent<wpobstacle>();
@@ -152,7 +145,6 @@ public static class Scenes
 		camreff.rotation = Quaternion.Euler(1.5f, 89, 0);
 		follow.PlayerPosition = Point("PlayerPosition", 0, 0, 0);
 		follow.myStyle = new GUIStyle();
-		follow.trafficSound = Clip("trafficSound");
 		follow.aireffect = Obj("aireffect");
 		Obj("gameConfigs").AddComponent<gameConfigs>();
 
@@ -178,8 +170,6 @@ public static class Scenes
 		Pickup("Booster", "Boosterr", 80, 0);
 		Pickup("Timer", "Timerr", 120, 3.5f);
 		Sound("Coinssound");
-		Sound("Skidobj");
-		Sound("crashpbj");
 		Gui("a100", 0, -1, 100, 40);
 		Gui("a250", 0, -1, 100, 40);
 
@@ -219,7 +209,6 @@ public static class Scenes
 		var help = Obj("HelpHolder");
 		for (int i = 1; i <= 4; i++) Gui(i == 1 ? "help" : "help" + i, -1.2f, 0.3f, 500, 300, help.transform);
 		follow.HelpHolderr = help;
-		follow.TaskHolder = Obj("TaskHolder");
 
 		var pause = Obj("PauseHolder");
 		Gui("pausebg", 0, 0, 1024, 768, pause.transform);
@@ -326,11 +315,8 @@ public static class Scenes
 		controls.BikeChar.AddComponent<Animation>();
 		controls.boostereffect = Obj("boostereffect", t);
 		controls.thiefCamera = Obj("thiefCamera", t);
-		controls.crashsound = Clip("crashsound");
 		controls.skidsound = Clip("skidsound");
 		controls.coinsound = Clip("coinsound");
-		controls.levelfailsound = Clip("levelfailsound");
-		controls.normalSpeed = 20;
 		controls.highwayspeed = 50 + 5 * n;
 		return car;
 	}

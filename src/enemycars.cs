@@ -20,7 +20,7 @@ public class enemycars : MonoBehaviour {
 	}
 
 	void Update () {
-		if (!runOnce || !carControlls.mee) {
+		if (!runOnce) {
 			return;
 		}
 		sinceLastCar += Time.deltaTime;
@@ -31,7 +31,6 @@ public class enemycars : MonoBehaviour {
 		GameObject car = cars[nextCar % cars.Length];
 		Vector3 hero = carControlls.mee.transform.position;
 		car.transform.position = new Vector3(hero.x + carsAhead, 0, lanes[nextCar % lanes.Length]);
-		car.transform.rotation = Quaternion.Euler(0, 90, 0);
 		car.GetComponent<Collider>().isTrigger = false;
 		car.GetComponent<enemycarMovement>().enabled = true;
 		car.SetActive(true);
