@@ -55,9 +55,10 @@ public static class Commands
 			case "show":
 				var car = GameObject.FindGameObjectWithTag("Player");
 				Say("scene: " + Host.SceneName + (car != null ? ", player's car: " + car.name : ""));
-				foreach (var text in Host.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<GUIText>()).Where(t => t != null && t.enabled))
+				var active = Host.Objects.Where(g => g.activeInHierarchy).ToList();
+				foreach (var text in active.Select(g => g.GetComponent<GUIText>()).Where(t => t != null && t.enabled))
 					Say(text.name + ": " + text.text + (text.color.a < 0.01f ? " (faded out)" : ""));
-				Say("on screen: " + string.Join(", ", Host.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<GUITexture>())
+				Say("on screen: " + string.Join(", ", active.Select(g => g.GetComponent<GUITexture>())
 					.Where(t => t != null && t.enabled && t.color.a >= 0.01f && OnScreen(t)).Select(t => t.name)));
 				break;
 			case "prefs":

@@ -279,8 +279,10 @@ namespace UnityEngine
 
 		static void Step(Routine r)
 		{
-			try { if (!r.it.MoveNext()) { r.handle.done = true; return; } }
-			catch (Exception e) { Report(e, r.owner, r.it.GetType().Name.Split('<', '>')[1]); r.handle.done = true; return; }
+			bool more;
+			try { more = r.it.MoveNext(); }
+			catch (Exception e) { Report(e, r.owner, r.it.GetType().Name.Split('<', '>')[1]); more = false; }
+			if (!more) { r.handle.done = true; return; }
 			r.wait = r.it.Current;
 			r.frame = frame;
 			if (r.wait is WaitForSeconds w) r.until = Time.now + w.seconds;
