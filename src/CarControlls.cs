@@ -541,7 +541,7 @@ public class carControlls : MonoBehaviour
 	}
 	void rotateVehicleLeft()
 	{
-		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.x,80, this.transform.rotation.z), Time.deltaTime * 5f);
+		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.eulerAngles.x,80, this.transform.rotation.eulerAngles.z), Time.deltaTime * 5f);
 		
 		if(HighwayMenu.PoliceCarNumber == 1 || HighwayMenu.PoliceCarNumber == 4)
 		{
@@ -551,7 +551,7 @@ public class carControlls : MonoBehaviour
 	}
 	void rotateVehicleRight()
 	{
-		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.x,100, this.transform.rotation.z), Time.deltaTime * 5f);
+		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.eulerAngles.x,100, this.transform.rotation.eulerAngles.z), Time.deltaTime * 5f);
 		
 		if(HighwayMenu.PoliceCarNumber == 1 || HighwayMenu.PoliceCarNumber == 4)
 		{
@@ -561,7 +561,7 @@ public class carControlls : MonoBehaviour
 	}
 	void rotateVehicleStraight()
 	{
-		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.x,90, this.transform.rotation.z), Time.deltaTime * 5f);
+		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.eulerAngles.x,90, this.transform.rotation.eulerAngles.z), Time.deltaTime * 5f);
 		
 		if(HighwayMenu.PoliceCarNumber == 1 || HighwayMenu.PoliceCarNumber == 4)
 		{
@@ -621,9 +621,9 @@ public class carControlls : MonoBehaviour
 			// Beyond z 4.8 or -4.5 the heading is eased straight ahead, so the car stops angling
 			// further off the road.
 			if(this.gameObject.transform.position.z > 4.8f || this.gameObject.transform.position.z < -4.5f)
-				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.x,90, this.transform.rotation.z), Time.deltaTime * 5f);
+				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.eulerAngles.x,90, this.transform.rotation.eulerAngles.z), Time.deltaTime * 5f);
 			else
-				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.x,100, this.transform.rotation.z), Time.deltaTime * 5f);
+				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.eulerAngles.x,100, this.transform.rotation.eulerAngles.z), Time.deltaTime * 5f);
 		}
 		else if(tiltAngleZ <= -0.05f)
 		{
@@ -636,9 +636,9 @@ public class carControlls : MonoBehaviour
 				ScidMarks.SetActive(false);
 			}
 			if(this.gameObject.transform.position.z > 4.8f || this.gameObject.transform.position.z < -4.5f)
-				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.x,90, this.transform.rotation.z), Time.deltaTime * 5f);
+				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.eulerAngles.x,90, this.transform.rotation.eulerAngles.z), Time.deltaTime * 5f);
 			else
-				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.x,80, this.transform.rotation.z), Time.deltaTime * 5f);
+				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.eulerAngles.x,80, this.transform.rotation.eulerAngles.z), Time.deltaTime * 5f);
 			if(HighwayMenu.PoliceCarNumber == 1 || HighwayMenu.PoliceCarNumber == 4)
 			{
 				BikeChar.GetComponent<Animation>().CrossFade("Left");
@@ -647,7 +647,7 @@ public class carControlls : MonoBehaviour
 		}
 		else
 		{
-			this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.x,90, this.transform.rotation.z), Time.deltaTime * 5f);
+			this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.eulerAngles.x,90, this.transform.rotation.eulerAngles.z), Time.deltaTime * 5f);
 			if(HighwayMenu.PoliceCarNumber == 1 || HighwayMenu.PoliceCarNumber == 4)
 			{
 				BikeChar.GetComponent<Animation>().CrossFade("Ride");
@@ -747,7 +747,7 @@ public class carControlls : MonoBehaviour
 			
 			LevelDistance = (float)System.Math.Round(gg, 1);
 			HeroSpeed = (float)System.Math.Round(this.GetComponent<Rigidbody>().velocity.x, 0);
-			AllPaths.mee.sppedtext.text = "Cyviza " + this.gameObject.transform.position.z;
+			AllPaths.mee.sppedtext.text = "Cyviza " + HeroSpeed;
 			AllPaths.mee.oboxx2.fontSize = Screen.width/45;
 			AllPaths.mee.oboxx2.text ="$" + levelScore;
 			AllPaths.mee.oboxx.fontSize = Screen.width/45;

@@ -589,9 +589,9 @@ public class HighwayMenu : MonoBehaviour {
 					// An unowned car shows its price and buy button, and play is hidden. An owned
 					// car shows only play.
 					if (CarsBuyed[PoliceCarNumber] == 0) {
-							// If the car1 key is already "true" but car 1 is not yet owned this
-							// session, the login button replaces the price and buy controls.
-							if(PoliceCarNumber==1&&PlayerPrefs.GetString(gameEnum.car1)=="true"){
+							// Until the login sets the car1 key to "true", the login button
+							// replaces car 1's price and buy controls.
+							if(PoliceCarNumber==1&&PlayerPrefs.GetString(gameEnum.car1)!="true"){
 								//show fb connect here
 								Debug.Log("Show FConnect here");
 								costbox_gui.enabled=false;
@@ -636,7 +636,7 @@ public class HighwayMenu : MonoBehaviour {
 						
 					
 					if (CarsBuyed [PoliceCarNumber] == 0) {
-							if(PoliceCarNumber==1&&PlayerPrefs.GetString(gameEnum.car1)=="true"){
+							if(PoliceCarNumber==1&&PlayerPrefs.GetString(gameEnum.car1)!="true"){
 								//show fb connect here
 							Debug.Log("Show FConnect here 1>>>");
 							costbox_gui.enabled=false;

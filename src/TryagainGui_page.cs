@@ -63,9 +63,8 @@ public class TryagainGui_page : MonoBehaviour {
 		
 		
 		mee = this;
-		// Fires the level-fail action once, after the configured delay, on every instance of this
-		// script.
-		Invoke ("ShowLCAD",gameConfigs.LcAdDelay);
+		// Fires the level-fail action once, after the configured delay, from the try-again screen.
+		if(this.gameObject.name == "Tryagain_Holder") Invoke ("ShowLCAD",gameConfigs.LcAdDelay);
 		
 		Debug.Log("holder :"+this.gameObject.name);
 		
@@ -331,9 +330,9 @@ public class TryagainGui_page : MonoBehaviour {
 		}
 	}
 	
-	void tweenOnUpdateCallBack(int aa)
+	void tweenOnUpdateCallBack(float aa)
 	{
-		LevelScore.text = "Total Money $"+aa;
+		LevelScore.text = "Total Money $"+(int)aa;
 	}
 	
 }

@@ -397,9 +397,9 @@ public class camfollow : MonoBehaviour
 
     }
 
-	void tweenOnUpdateCallBack(int aa){
+	void tweenOnUpdateCallBack(float aa){
 
-		TotalCoinsText.text = "Total            $"+aa ;
+		TotalCoinsText.text = "Total            $"+(int)aa ;
 
 	}
     #region reset Task
@@ -523,7 +523,7 @@ public class camfollow : MonoBehaviour
             StartCoroutine(tryagainshow());
 			stopthiscamera = true;
 			HeroCar.gameObject.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezePosition;
-			HeroCar.gameObject.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeRotation;
+			HeroCar.gameObject.GetComponent<Rigidbody> ().constraints |= RigidbodyConstraints.FreezeRotation;
 
 
 			carControlls.mee.CarCam_obj.SetActive(true);

@@ -200,7 +200,7 @@ namespace UnityEngine
 		/// <summary>One frame's move; a body at or above the road at y 0 stays on it.</summary>
 		internal void Step(float dt)
 		{
-			if (constraints == RigidbodyConstraints.FreezePosition) return;
+			if ((constraints & RigidbodyConstraints.FreezePosition) != 0) return;
 			var p = transform.position;
 			var n = p + velocity * dt;
 			if (p.y >= 0 && n.y < 0) n.y = 0;
@@ -245,15 +245,16 @@ namespace UnityEngine
 			return methods[(type, name)] = found;
 		}
 
-		/// <summary>Calls a method by name, whatever its access; a value is converted to its parameter's type.</summary>
+		/// <summary>Calls a method by name, whatever its access; a value of another type than its parameter's is an error, as in Unity.</summary>
 		internal static object Call(MonoBehaviour mb, string name, params object[] args)
 		{
 			var m = Find(mb.GetType(), name);
 			if (m == null) return null;
 			var ps = m.GetParameters();
-			var a = ps.Select((p, i) => i >= args.Length ? null : p.ParameterType == typeof(int) ? Mathf.RoundToInt(Convert.ToSingle(args[i])) : p.ParameterType == typeof(float) ? Convert.ToSingle(args[i]) : args[i]).ToArray();
+			var a = ps.Select((p, i) => i >= args.Length ? null : args[i]).ToArray();
 			try { return m.Invoke(mb, a); }
 			catch (TargetInvocationException e) { Report(e.InnerException, mb, name); return null; }
+			catch (ArgumentException e) { Report(e, mb, name); return null; }
 		}
 
 		/// <summary>A script's exception, as Unity's console shows it; the caller goes on.</summary>

@@ -28,7 +28,9 @@ public class CrashTests
 		Assert.Equal("Close OverTakes      : 0", Play.Get<GUIText>("OvertakesText").text);
 		Assert.Equal("Time Bonus               : $" + 2 * seconds, Play.Get<GUIText>("TryagainTimeBonusText").text);
 		Assert.Equal(2 * seconds + 10, PlayerPrefs.GetInt(gameEnum.TotalCoins));
-		Play.Run("wait 3.1");
+		Play.Run("wait 2");
+		Assert.Matches(@"^Total Money \$\d+$", Play.Get<GUIText>("LevelScore").text);
+		Play.Run("wait 1.1");
 		Assert.Equal("Total Money $" + (2 * seconds + 10), Play.Get<GUIText>("LevelScore").text);
 	}
 

@@ -34,8 +34,6 @@ public class MenuTests
 		Assert.Equal(0, HighwayMenu.PoliceCarNumber);
 		Play.Run("click prevarrow\nclick prevarrow");
 		Assert.Equal(1, HighwayMenu.PoliceCarNumber);
-		Assert.Equal("$50000", Play.Get<GUIText>("carCost_txt").text);
-		Assert.True(Shown("buyCar_gui"));
 		Assert.False(Shown("play_gui"));
 		Assert.NotNull(Play.Find("PoliceCar1"));
 		Play.Run("wait 2.5\nclick nextarrow\nwait 2.5");
@@ -47,27 +45,28 @@ public class MenuTests
 		for (int i = 0; i < 7; i++) Play.Run("click prevarrow\nwait 2.5");
 		Assert.Equal(6, HighwayMenu.PoliceCarNumber);
 		Assert.Equal("$350000", Play.Get<GUIText>("carCost_txt").text);
+		Assert.True(Shown("buyCar_gui"));
 	}
 
 	[Fact]
 	public void BuyingTakesThePriceOnlyWithEnoughCoinsAndIsKeptAcrossARestart()
 	{
-		string prefs = Play.Prefs("TotalCoins\ti\t60000");
+		string prefs = Play.Prefs("TotalCoins\ti\t120000");
 		Play.Start("Menu", prefs);
-		Play.Run("wait 17\nclick prevarrow\nwait 2.5\nclick prevarrow\nwait 2.5\nclick buyCar_gui");
-		Assert.Equal(2, HighwayMenu.PoliceCarNumber);
-		Assert.Equal("$60000", Play.Get<GUIText>("AvailableMoney_txt").text);
+		Play.Run("wait 17\nclick prevarrow\nwait 2.5\nclick prevarrow\nwait 2.5\nclick prevarrow\nwait 2.5\nclick buyCar_gui");
+		Assert.Equal(3, HighwayMenu.PoliceCarNumber);
+		Assert.Equal("$120000", Play.Get<GUIText>("AvailableMoney_txt").text);
 		Assert.True(Shown("buyCar_gui"));
 		Play.Run("click nextarrow\nwait 2.5\nclick buyCar_gui");
-		Assert.Equal("$10000", Play.Get<GUIText>("AvailableMoney_txt").text);
+		Assert.Equal("$20000", Play.Get<GUIText>("AvailableMoney_txt").text);
 		Assert.True(Shown("play_gui"));
 		Assert.False(Shown("buyCar_gui"));
 		Host.Quit();
 		Play.Start("Menu", prefs);
 		Play.Run("wait 0.1");
-		Assert.Equal("$10000", Play.Get<GUIText>("AvailableMoney_txt").text);
-		Assert.Equal(1, HighwayMenu.CarsBuyed[1]);
-		Assert.Equal(0, HighwayMenu.CarsBuyed[2]);
+		Assert.Equal("$20000", Play.Get<GUIText>("AvailableMoney_txt").text);
+		Assert.Equal(1, HighwayMenu.CarsBuyed[2]);
+		Assert.Equal(0, HighwayMenu.CarsBuyed[3]);
 	}
 
 	[Fact]
@@ -139,8 +138,11 @@ public class MenuTests
 	public void FacebookConnectAsksForSignInAndItsCallbackGivesTheSecondCar()
 	{
 		Play.Start();
-		Assert.Contains("sign-in is not available here", Play.Run("wait 17\nclick FConnect"));
-		Play.Run("click prevarrow\nwait 2.5\nsend Main Camera CheckForSecondCar");
+		Play.Run("wait 17\nclick prevarrow\nwait 2.5");
+		Assert.True(Shown("FConnect"));
+		Assert.False(Shown("buyCar_gui"));
+		Assert.Contains("sign-in is not available here", Play.Run("click FConnect"));
+		Play.Run("send Main Camera CheckForSecondCar");
 		Assert.True(Shown("play_gui"));
 		Assert.Equal("true", PlayerPrefs.GetString(gameEnum.car1));
 		Play.Run("click nextarrow\nwait 2.5\nclick prevarrow\nwait 2.5");
