@@ -332,7 +332,7 @@ public class TryagainGui_page : MonoBehaviour {
 	
 	void tweenOnUpdateCallBack(float aa)
 	{
-		LevelScore.text = "Total Money $"+(int)aa;
+		LevelScore.text = "Total Money $"+Mathf.RoundToInt(aa);
 	}
 	
 }

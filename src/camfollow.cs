@@ -399,7 +399,7 @@ public class camfollow : MonoBehaviour
 
 	void tweenOnUpdateCallBack(float aa){
 
-		TotalCoinsText.text = "Total            $"+(int)aa ;
+		TotalCoinsText.text = "Total            $"+Mathf.RoundToInt(aa) ;
 
 	}
     #region reset Task
