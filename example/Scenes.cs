@@ -2,7 +2,7 @@
 // find by name or tag and sets every public field they read, as the inspector would. The art is blank:
 // GUITextures are plain rects, placed so that the buttons on screen at one time do not overlap. A
 // GUITexture's position is a fraction of the screen; its inset is in the 1024 x 768 design pixels that
-// GUIItils.FindAndFit scales.
+// GUIUtils.FindAndFit scales.
 using System.Linq;
 using UnityEngine;
 

@@ -207,56 +207,56 @@ public class HighwayMenu : MonoBehaviour {
 		highwaytitle.SetActive(true);
 		CamRef = cam1a;
 		//fb Connect Btn
-		fb_connect=GUIItils.FindAndFit("FConnect");
+		fb_connect=GUIUtils.FindAndFit("FConnect");
 		//menu titles
-		gametitle=GUIItils.FindAndFit("Gametitle");
-		upgrade_btn=GUIItils.FindAndFit("upgrade_btn");
-		settings_btn=GUIItils.FindAndFit("settings_btn");
+		gametitle=GUIUtils.FindAndFit("Gametitle");
+		upgrade_btn=GUIUtils.FindAndFit("upgrade_btn");
+		settings_btn=GUIUtils.FindAndFit("settings_btn");
 		//rollovers
-		rolloverupgrade_btn=GUIItils.FindAndFit("rolloverupgrade_btn");
-		rolloversettings_btn=GUIItils.FindAndFit("rolloversettings_btn");
+		rolloverupgrade_btn=GUIUtils.FindAndFit("rolloverupgrade_btn");
+		rolloversettings_btn=GUIUtils.FindAndFit("rolloversettings_btn");
 		//avlbl money
-		availablemoney_gui=GUIItils.FindAndFit("availablemoney_gui");
-		costbox_gui=GUIItils.FindAndFit("costbox_gui");
+		availablemoney_gui=GUIUtils.FindAndFit("availablemoney_gui");
+		costbox_gui=GUIUtils.FindAndFit("costbox_gui");
 		//arrows
-		nextarrow=GUIItils.FindAndFit("prevarrow");
-		prevarrow=GUIItils.FindAndFit("nextarrow");
+		nextarrow=GUIUtils.FindAndFit("prevarrow");
+		prevarrow=GUIUtils.FindAndFit("nextarrow");
 		//Achiev buttn
-		Achiev_gui=GUIItils.FindAndFit("Achiev_gui");
-		leader_gui=GUIItils.FindAndFit("leader_gui");
+		Achiev_gui=GUIUtils.FindAndFit("Achiev_gui");
+		leader_gui=GUIUtils.FindAndFit("leader_gui");
 		//buy car
-		buyCar_gui=GUIItils.FindAndFit("buyCar_gui");
+		buyCar_gui=GUIUtils.FindAndFit("buyCar_gui");
 		//play
-		play_gui=GUIItils.FindAndFit("play_gui");
+		play_gui=GUIUtils.FindAndFit("play_gui");
 
-		UnlockAllVehiclesBtn=GUIItils.FindAndFit("UnlockAllVehicles");
+		UnlockAllVehiclesBtn=GUIUtils.FindAndFit("UnlockAllVehicles");
 
 		//gettin free money
-		freecoins_gui = GUIItils.FindAndFit("freecoins_gui");
-		buycoins_gui = GUIItils.FindAndFit("buycoins_gui");
+		freecoins_gui = GUIUtils.FindAndFit("freecoins_gui");
+		buycoins_gui = GUIUtils.FindAndFit("buycoins_gui");
 
-		transperent_gui = GUIItils.FindAndFit("transperent_gui");
-		like_free = GUIItils.FindAndFit("like_free");
-		share_free = GUIItils.FindAndFit("share_free");
-		download_free = GUIItils.FindAndFit("download_free");
-		home_gui = GUIItils.FindAndFit("home_gui");
-		minipack = GUIItils.FindAndFit("minipack");
-		superpack = GUIItils.FindAndFit("superpack");
-		ultrapack = GUIItils.FindAndFit("ultrapack");
-		hugepack = GUIItils.FindAndFit("hugepack");
-		noads = GUIItils.FindAndFit("noads");
+		transperent_gui = GUIUtils.FindAndFit("transperent_gui");
+		like_free = GUIUtils.FindAndFit("like_free");
+		share_free = GUIUtils.FindAndFit("share_free");
+		download_free = GUIUtils.FindAndFit("download_free");
+		home_gui = GUIUtils.FindAndFit("home_gui");
+		minipack = GUIUtils.FindAndFit("minipack");
+		superpack = GUIUtils.FindAndFit("superpack");
+		ultrapack = GUIUtils.FindAndFit("ultrapack");
+		hugepack = GUIUtils.FindAndFit("hugepack");
+		noads = GUIUtils.FindAndFit("noads");
 
-		timuzsetting_gui = GUIItils.FindAndFit ("timuzsetting_gui");
-		soundGui = GUIItils.FindAndFit ("soundGui");
+		timuzsetting_gui = GUIUtils.FindAndFit ("timuzsetting_gui");
+		soundGui = GUIUtils.FindAndFit ("soundGui");
 
-		check_ok_like = GUIItils.FindAndFit ("check_ok_like");
-		check_ok_share = GUIItils.FindAndFit ("check_ok_share");
-		check_ok_download = GUIItils.FindAndFit ("check_ok_download");
-		check_ok_p1 = GUIItils.FindAndFit ("check_ok_p1");
-		check_ok_p2 = GUIItils.FindAndFit ("check_ok_p2");
-		check_ok_p3 = GUIItils.FindAndFit ("check_ok_p3");
-		check_ok_p4 = GUIItils.FindAndFit ("check_ok_p4");
-		check_ok_p5 = GUIItils.FindAndFit ("check_ok_p5");
+		check_ok_like = GUIUtils.FindAndFit ("check_ok_like");
+		check_ok_share = GUIUtils.FindAndFit ("check_ok_share");
+		check_ok_download = GUIUtils.FindAndFit ("check_ok_download");
+		check_ok_p1 = GUIUtils.FindAndFit ("check_ok_p1");
+		check_ok_p2 = GUIUtils.FindAndFit ("check_ok_p2");
+		check_ok_p3 = GUIUtils.FindAndFit ("check_ok_p3");
+		check_ok_p4 = GUIUtils.FindAndFit ("check_ok_p4");
+		check_ok_p5 = GUIUtils.FindAndFit ("check_ok_p5");
 
 		check_ok_like.enabled = false;
 		check_ok_share.enabled = false;

@@ -74,17 +74,17 @@ public class TryagainGui_page : MonoBehaviour {
 		{
 			runonce = true;
 			fromfail = true;
-			fbBtns = GUIItils.FindAndFit("facebooks");
+			fbBtns = GUIUtils.FindAndFit("facebooks");
 			showupgradefromtry = false;
 		
 			
 			Playareacontrols = GameObject.Find("NewPlayareabtns");
 			
-			Criminlescaped_guii = GUIItils.FindAndFit("Criminlescaped_guii");
-			chaseagain_gui = GUIItils.FindAndFit("chaseagain_gui");
-			Scorebox2_gui = GUIItils.FindAndFit("Scorebox2_gui");
-			home_gui = GUIItils.FindAndFit("home_gui");
-			Achiev_gui = GUIItils.FindAndFit("Achiev_gui");
+			Criminlescaped_guii = GUIUtils.FindAndFit("Criminlescaped_guii");
+			chaseagain_gui = GUIUtils.FindAndFit("chaseagain_gui");
+			Scorebox2_gui = GUIUtils.FindAndFit("Scorebox2_gui");
+			home_gui = GUIUtils.FindAndFit("home_gui");
+			Achiev_gui = GUIUtils.FindAndFit("Achiev_gui");
 			
 			
 			LevelScore.fontSize = Screen.width/25;

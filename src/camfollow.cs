@@ -128,7 +128,7 @@ public class camfollow : MonoBehaviour
     {
         HighwayMenu.callstore = false;
         HighwayMenu.runnRotation = true;
-        Booster_Bar = GUIItils.FindAndFit("booster_bar");
+        Booster_Bar = GUIUtils.FindAndFit("booster_bar");
         print("booster width :" + Booster_Bar.pixelInset.width );
         BoosterWidth = Booster_Bar.pixelInset.height;
         // The booster bar keeps its x, y and width but its height drops to zero, so it starts
@@ -137,11 +137,11 @@ public class camfollow : MonoBehaviour
                                                  Booster_Bar.pixelInset.y, 
                                                  Booster_Bar.pixelInset.width, 0);
         GetComponent<AudioSource>().Play();
-        HelpGui = GUIItils.FindAndFit("help");
-        HelpGui2 = GUIItils.FindAndFit("help2");
-        HelpGui3 = GUIItils.FindAndFit("help3");
-        HelpGui4 = GUIItils.FindAndFit("help4");
-        BoosterGui = GUIItils.FindAndFit("booster");
+        HelpGui = GUIUtils.FindAndFit("help");
+        HelpGui2 = GUIUtils.FindAndFit("help2");
+        HelpGui3 = GUIUtils.FindAndFit("help3");
+        HelpGui4 = GUIUtils.FindAndFit("help4");
+        BoosterGui = GUIUtils.FindAndFit("booster");
         BoosterGui.enabled = false;
         GetComponent<AudioSource>().volume = 0f ;
         // The play counter is bumped before it is read, so the very first launch reads 1 and gets
@@ -186,7 +186,7 @@ public class camfollow : MonoBehaviour
 		displayMinutes2 = 0;
         CamRef = GameObject.Find("camreff");
 		PathChanger.TracksCalledtimes=0;
-		levelfailBg = GUIItils.FindAndFit ("LevelfailBg");
+		levelfailBg = GUIUtils.FindAndFit ("LevelfailBg");
 		TryagainHolder.SetActive(false);
 		sharePopUp.SetActive(false);
 		rateMePopUp.SetActive(false);
@@ -204,39 +204,39 @@ public class camfollow : MonoBehaviour
 		target = GameObject.FindGameObjectWithTag ("Player").transform;
 		aireffect.SetActive(false);
 
-		ScoreGui = GUIItils.FindAndFit ("SCORE_gui");
-		TimerGui = GUIItils.FindAndFit ("TimerGui");
-		DistanceGui = GUIItils.FindAndFit ("DistanceGui");
+		ScoreGui = GUIUtils.FindAndFit ("SCORE_gui");
+		TimerGui = GUIUtils.FindAndFit ("TimerGui");
+		DistanceGui = GUIUtils.FindAndFit ("DistanceGui");
 
-		PauseGui = GUIItils.FindAndFit ("pausegui");
-		Pauseboardd = GUIItils.FindAndFit ("PAUSE_board");
-		Closebtn = GUIItils.FindAndFit ("closebtn");
+		PauseGui = GUIUtils.FindAndFit ("pausegui");
+		Pauseboardd = GUIUtils.FindAndFit ("PAUSE_board");
+		Closebtn = GUIUtils.FindAndFit ("closebtn");
 
-		PauseBgg = GUIItils.FindAndFit ("pausebg");
-		pause_Sound = GUIItils.FindAndFit ("options_Sound");
+		PauseBgg = GUIUtils.FindAndFit ("pausebg");
+		pause_Sound = GUIUtils.FindAndFit ("options_Sound");
 
-		PauseMoregames = GUIItils.FindAndFit ("pause moregames");
-		PauseTryagain = GUIItils.FindAndFit ("pausehome");
-		PauseHome = GUIItils.FindAndFit ("pausetryagain");
+		PauseMoregames = GUIUtils.FindAndFit ("pause moregames");
+		PauseTryagain = GUIUtils.FindAndFit ("pausehome");
+		PauseHome = GUIUtils.FindAndFit ("pausetryagain");
 
 		PauseHolderr.SetActive(false);
 		GetComponent<AudioSource>().volume = 0.4f;
-        gametitle_gui = GUIItils.FindAndFit("gametitle_gui");
+        gametitle_gui = GUIUtils.FindAndFit("gametitle_gui");
 		SetToScaleController(wanted_gui);
 
-        chase_gui = GUIItils.FindAndFit("chase_gui");
-        store_gui = GUIItils.FindAndFit("store_gui");
+        chase_gui = GUIUtils.FindAndFit("chase_gui");
+        store_gui = GUIUtils.FindAndFit("store_gui");
 
-        arrested_gui = GUIItils.FindAndFit("arrested_gui");
+        arrested_gui = GUIUtils.FindAndFit("arrested_gui");
 
-        fb_gui = GUIItils.FindAndFit("fb_gui");
-        Scorebox_gui = GUIItils.FindAndFit("Scorebox_gui");
-        medal_gui = GUIItils.FindAndFit("medal_gui");
+        fb_gui = GUIUtils.FindAndFit("fb_gui");
+        Scorebox_gui = GUIUtils.FindAndFit("Scorebox_gui");
+        medal_gui = GUIUtils.FindAndFit("medal_gui");
 
-        cash_gui = GUIItils.FindAndFit("cash_gui");
-        cash_gui2 = GUIItils.FindAndFit("cash_gui2");
-        cash_gui3 = GUIItils.FindAndFit("cash_gui3");
-        cash_gui4 = GUIItils.FindAndFit("cash_gui4");
+        cash_gui = GUIUtils.FindAndFit("cash_gui");
+        cash_gui2 = GUIUtils.FindAndFit("cash_gui2");
+        cash_gui3 = GUIUtils.FindAndFit("cash_gui3");
+        cash_gui4 = GUIUtils.FindAndFit("cash_gui4");
 
         // Font sizes follow screen width so text scales across devices. For example, 1280 / 32
         // gives 40 px for the reward box.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GUIItils {
+public class GUIUtils {
 
 	/// <summary>
 	/// Finds the active object of that name and fits its GUITexture's pixel inset, laid out for the
