@@ -118,9 +118,9 @@ public class carControlls : MonoBehaviour
 			// full value resetTheif restores. Then every booster pickup is dropped 30 units so it
 			// cannot be hit again until boosterdisable raises them by the same 30.
 			HealthBar_go.transform.localScale = new Vector3 (HealthBar_go.transform.localScale.x, HealthBar_go.transform.localScale.y, 0.5f);
-			GameObject[] zz = GameObject.FindGameObjectsWithTag("Boosterr");
-			foreach (GameObject ww in zz) {
-				ww.gameObject.transform.position = new Vector3(ww.gameObject.transform.position.x,ww.gameObject.transform.position.y-30,ww.gameObject.transform.position.z);
+			GameObject[] boosters = GameObject.FindGameObjectsWithTag("Boosterr");
+			foreach (GameObject booster in boosters) {
+				booster.transform.position = new Vector3(booster.transform.position.x,booster.transform.position.y-30,booster.transform.position.z);
 			}
 			BoosterIs = true;
 			Physics.IgnoreLayerCollision(8, 9);
@@ -212,21 +212,19 @@ public class carControlls : MonoBehaviour
 			// The thief's object name must have at least five characters followed by a whole
 			// number, because everything from index 5 on goes to int.Parse, which throws on
 			// anything else.
-			string temp = collided.gameObject.name.Substring(5, collided.gameObject.name.Length-5 );
-			
-			int GetindexOfTtheif = int.Parse(temp);
+			int thiefIndex = int.Parse(collided.gameObject.name.Substring(5, collided.gameObject.name.Length-5 ));
 			
 			hittingBack = true;
 			StartCoroutine( "resetTheif");
-			GameObject[] cc = GameObject.FindGameObjectsWithTag("Health1");
+			GameObject[] healthBars = GameObject.FindGameObjectsWithTag("Health1");
 			
-			foreach(GameObject damage in cc)
+			foreach(GameObject healthBar in healthBars)
 			{
 				// Each ram takes 0.004 off every "Health1" bar, so a full bar of 0.5 needs about
 				// 125 rams before the thief is caught. Each bar is checked on its own, so with
 				// several bars the finish steps can start more than once.
-				damage.transform.localScale = new Vector3 (damage.transform.localScale.x, damage.transform.localScale.y, damage.transform.localScale.z - 0.004f);
-				if(damage.transform.localScale.z <= 0)
+				healthBar.transform.localScale = new Vector3 (healthBar.transform.localScale.x, healthBar.transform.localScale.y, healthBar.transform.localScale.z - 0.004f);
+				if(healthBar.transform.localScale.z <= 0)
 				{
 					collided.gameObject.GetComponent<EnemyAi>().enabled = false;
 					TheifDied = true;
@@ -298,10 +296,10 @@ public class carControlls : MonoBehaviour
 	/// </summary>
 	public void CheckShare(int Value)
 	{
-		for(int temp = 0 ; temp < gameConfigs.ShareLevels_ex.Count;temp++)
+		for(int i = 0 ; i < gameConfigs.ShareLevels_ex.Count;i++)
 		{
-			print("ShareLevels : " + gameConfigs.ShareLevels_ex[temp] + " Value : " + Value);
-			if(gameConfigs.ShareLevels_ex[temp] == Value)
+			print("ShareLevels : " + gameConfigs.ShareLevels_ex[i] + " Value : " + Value);
+			if(gameConfigs.ShareLevels_ex[i] == Value)
 			{
 				Invoke("Shareopen",1f);
 			}
@@ -322,9 +320,9 @@ public class carControlls : MonoBehaviour
 		}
 		else
 		{
-			for(int temp = 0 ; temp < gameConfigs.RateLevels_ex.Count;temp++)
+			for(int i = 0 ; i < gameConfigs.RateLevels_ex.Count;i++)
 			{
-				if(gameConfigs.RateLevels_ex[temp] == PlayerPrefs.GetInt("LevelCount"))
+				if(gameConfigs.RateLevels_ex[i] == PlayerPrefs.GetInt("LevelCount"))
 				{
 					Invoke("Rateopen",1.25f);
 				}
@@ -378,7 +376,7 @@ public class carControlls : MonoBehaviour
 	
 	
 	private GUIText BounsScore_text;
-	private GameObject aa100;
+	private GameObject bonusPopup;
 	private GUITexture a250;
 	private GUITexture a500;
 	private GUITexture a1000;
@@ -433,11 +431,11 @@ public class carControlls : MonoBehaviour
 		this.GetComponent<AudioSource>().volume = 0.1f;
 		this.GetComponent<AudioSource>().pitch = 1;
 		iTween.FadeUpdate (camfollow.BoosterGui.gameObject, iTween.Hash ("alpha", 0, "time", 5f));
-		GameObject[] cc = GameObject.FindGameObjectsWithTag("Boosterr");
-		foreach (GameObject ww in cc) {
+		GameObject[] boosters = GameObject.FindGameObjectsWithTag("Boosterr");
+		foreach (GameObject booster in boosters) {
 			// This raises the booster pickups by the 30 units they were lowered on pickup. The two
 			// offsets must stay equal or the pickups drift off the road.
-			ww.gameObject.transform.position = new Vector3(ww.gameObject.transform.position.x,ww.gameObject.transform.position.y+30,ww.gameObject.transform.position.z);
+			booster.transform.position = new Vector3(booster.transform.position.x,booster.transform.position.y+30,booster.transform.position.z);
 		}
 		boostereffect.SetActive (false);
 		camfollow.mee.aireffect.SetActive (false);
@@ -462,18 +460,18 @@ public class carControlls : MonoBehaviour
 	/// less the bonus is 100, and at 9.5 or less it is 250. Coins only trigger the 2 s
 	/// reactivation, and there is no bonus while boosting or after controls stop.
 	/// </summary>
-	IEnumerator BonusCoins(Collider aa)
+	IEnumerator BonusCoins(Collider passed)
 	{
 		
 		yield return new WaitForSeconds(0.3f);
-		float DistanceIs = Vector3.Distance(this.transform.position,aa.gameObject.transform.position);
+		float DistanceIs = Vector3.Distance(this.transform.position,passed.gameObject.transform.position);
 		if(!BoosterIs)
 		{
 			if(controls)
 			{
 				if(DistanceIs <= 14)
 				{
-					if(aa.gameObject.tag != "Coinss")
+					if(passed.gameObject.tag != "Coinss")
 					{
 						BonusScore = 100;
 						if(DistanceIs <= 10)
@@ -489,11 +487,11 @@ public class carControlls : MonoBehaviour
 						levelScore += BonusScore;
 						// The popup is looked up by name built from the bonus, so objects named
 						// "a100" and "a250" must exist in the scene.
-						aa100 = GameObject.Find("a"+BonusScore);
+						bonusPopup = GameObject.Find("a"+BonusScore);
 						print("coming pointss" + BonusScore);
-						aa100.gameObject.GetComponent<GUITexture>().pixelInset = new Rect(Screen.width/2 , Screen.height/200,Screen.width/10,Screen.height/20);
-						temppos = aa100.gameObject.GetComponent<GUITexture>().pixelInset;
-						iTween.MoveTo(aa100.gameObject,iTween.Hash("y",0.5,"time",0.5,"delay",0,"onComplete","ShakeComplete","onCompleteTarget",this.gameObject));
+						bonusPopup.GetComponent<GUITexture>().pixelInset = new Rect(Screen.width/2 , Screen.height/200,Screen.width/10,Screen.height/20);
+						temppos = bonusPopup.GetComponent<GUITexture>().pixelInset;
+						iTween.MoveTo(bonusPopup,iTween.Hash("y",0.5,"time",0.5,"delay",0,"onComplete","ShakeComplete","onCompleteTarget",this.gameObject));
 					}
 				}
 			}
@@ -501,12 +499,12 @@ public class carControlls : MonoBehaviour
 		yield return new WaitForSeconds(2f);
 		// Re-enables the collider's object 2 s later, which brings back a coin that was hidden on
 		// pickup.
-		aa.gameObject.SetActive(true);
+		passed.gameObject.SetActive(true);
 	}
 	
 	void ShakeComplete()
 	{
-		iTween.MoveTo(aa100.gameObject,iTween.Hash("y",aa100.gameObject.GetComponent<GUITexture>().pixelInset.y*3,"time",0,"delay",0));
+		iTween.MoveTo(bonusPopup,iTween.Hash("y",bonusPopup.GetComponent<GUITexture>().pixelInset.y*3,"time",0,"delay",0));
 	}
 	void stopAllControls()
 	{
@@ -660,7 +658,7 @@ public class carControlls : MonoBehaviour
 		yield return new WaitForSeconds(2f);
 		runonce = true;
 	}
-	float gg;
+	float distanceTravelled;
 	float acualBoostSpeed;
 	public static bool Ispause;
 	// Update is called once per frame
@@ -743,9 +741,9 @@ public class carControlls : MonoBehaviour
 			// The distance readout adds forward velocity / 10000 per frame, so it depends on frame
 			// rate. At 50 velocity and 60 fps, one second adds 0.3.
 			if(controls)
-			gg += this.GetComponent<Rigidbody>().velocity.x / 10000;
+			distanceTravelled += this.GetComponent<Rigidbody>().velocity.x / 10000;
 			
-			LevelDistance = (float)System.Math.Round(gg, 1);
+			LevelDistance = (float)System.Math.Round(distanceTravelled, 1);
 			HeroSpeed = (float)System.Math.Round(this.GetComponent<Rigidbody>().velocity.x, 0);
 			AllPaths.mee.sppedtext.text = "Cyviza " + HeroSpeed;
 			AllPaths.mee.oboxx2.fontSize = Screen.width/45;

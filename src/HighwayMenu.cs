@@ -42,7 +42,7 @@ public class HighwayMenu : MonoBehaviour {
 	public GameObject SecondCamera;
 	private bool clickNow=true;
 	private bool removetitle;
-	private GameObject bb, bb2;
+	private GameObject outgoingCar, incomingCar;
 
 	public static int PoliceCarNumber = 0;
 	public static bool runnRotation = false;
@@ -575,11 +575,10 @@ public class HighwayMenu : MonoBehaviour {
 				if(nextarrow.GetScreenRect().Contains(Input.mousePosition)&&PoliceCarNumber<6){
 					pageIs="ClickedNext";
 						runnRotation = true;
-						// bb is the outgoing car and bb2 the incoming one. The Lerp code after
-						// input slides them.
-						bb = PoliceCars[PoliceCarNumber];
+						// The Lerp code after input slides the outgoing and the incoming car.
+						outgoingCar = PoliceCars[PoliceCarNumber];
 						PoliceCars[PoliceCarNumber + 1].SetActive(true);
-						bb2 = PoliceCars[PoliceCarNumber + 1];
+						incomingCar = PoliceCars[PoliceCarNumber + 1];
 						PoliceCarNumber++;
 						StartCoroutine("removeclick");
 						singleShotSound.GetComponent<AudioSource>().clip=CarSwap;
@@ -625,9 +624,9 @@ public class HighwayMenu : MonoBehaviour {
 				if(prevarrow.GetScreenRect().Contains(Input.mousePosition)&&prevarrow.enabled&&!Inminiscreen){
 					pageIs="ClickedPrev";
 						runnRotation = true;
-						bb = PoliceCars[PoliceCarNumber];
+						outgoingCar = PoliceCars[PoliceCarNumber];
 						PoliceCars[PoliceCarNumber - 1].SetActive(true);
-						bb2 = PoliceCars[PoliceCarNumber - 1];
+						incomingCar = PoliceCars[PoliceCarNumber - 1];
 						PoliceCarNumber--;
 						StartCoroutine("removeclick");
 						singleShotSound.GetComponent<AudioSource>().clip=CarSwap;
@@ -668,8 +667,8 @@ public class HighwayMenu : MonoBehaviour {
 		// The outgoing car slides to dummypos2 and the new one to dummypos3, the same centre spot
 		// Start uses. Each frame covers about deltaTime*2 of the remaining gap.
 		if(pageIs=="ClickedPrev"){
-				bb.transform.position=Vector3.Lerp(bb.transform.position,dummypos2.transform.position,Time.deltaTime*2);
-				bb2.transform.position=Vector3.Lerp(bb2.transform.position,dummypos3.transform.position,Time.deltaTime*2);
+				outgoingCar.transform.position=Vector3.Lerp(outgoingCar.transform.position,dummypos2.transform.position,Time.deltaTime*2);
+				incomingCar.transform.position=Vector3.Lerp(incomingCar.transform.position,dummypos3.transform.position,Time.deltaTime*2);
 				if(PoliceCarNumber==0){
 					prevarrow.enabled=false;	
 				}
@@ -680,8 +679,8 @@ public class HighwayMenu : MonoBehaviour {
 		// On a forward swap, the outgoing car leaves toward dummypos1 instead. The next arrow is
 		// turned off when the last car, 6, is reached.
 		if(pageIs=="ClickedNext"){
-				bb.transform.position=Vector3.Lerp(bb.transform.position,dummypos1.transform.position,Time.deltaTime*2);
-				bb2.transform.position=Vector3.Lerp(bb2.transform.position,dummypos3.transform.position,Time.deltaTime*2);
+				outgoingCar.transform.position=Vector3.Lerp(outgoingCar.transform.position,dummypos1.transform.position,Time.deltaTime*2);
+				incomingCar.transform.position=Vector3.Lerp(incomingCar.transform.position,dummypos3.transform.position,Time.deltaTime*2);
 				if(PoliceCarNumber>0){
 					prevarrow.enabled=true;	
 				}

@@ -330,9 +330,9 @@ public class TryagainGui_page : MonoBehaviour {
 		}
 	}
 	
-	void tweenOnUpdateCallBack(float aa)
+	void tweenOnUpdateCallBack(float amount)
 	{
-		LevelScore.text = "Total Money $"+Mathf.RoundToInt(aa);
+		LevelScore.text = "Total Money $"+Mathf.RoundToInt(amount);
 	}
 	
 }

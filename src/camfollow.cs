@@ -216,8 +216,8 @@ public class camfollow : MonoBehaviour
 		pause_Sound = GUIUtils.FindAndFit ("options_Sound");
 
 		PauseMoregames = GUIUtils.FindAndFit ("pause moregames");
-		PauseTryagain = GUIUtils.FindAndFit ("pausehome");
-		PauseHome = GUIUtils.FindAndFit ("pausetryagain");
+		PauseHome = GUIUtils.FindAndFit ("pausehome");
+		PauseTryagain = GUIUtils.FindAndFit ("pausetryagain");
 
 		PauseHolderr.SetActive(false);
 		GetComponent<AudioSource>().volume = 0.4f;
@@ -397,9 +397,9 @@ public class camfollow : MonoBehaviour
 
     }
 
-	void tweenOnUpdateCallBack(float aa){
+	void tweenOnUpdateCallBack(float amount){
 
-		TotalCoinsText.text = "Total            $"+Mathf.RoundToInt(aa) ;
+		TotalCoinsText.text = "Total            $"+Mathf.RoundToInt(amount) ;
 
 	}
     #region reset Task
@@ -476,7 +476,7 @@ public class camfollow : MonoBehaviour
 
             }
 
-            if (PauseTryagain.GetScreenRect().Contains(Input.mousePosition))
+            if (PauseHome.GetScreenRect().Contains(Input.mousePosition))
             {
                 Time.timeScale = 1f;
 				fromIngame = true ;
@@ -493,7 +493,7 @@ public class camfollow : MonoBehaviour
                 print("pauseHome");
             }
 
-            if (PauseHome.GetScreenRect().Contains(Input.mousePosition))
+            if (PauseTryagain.GetScreenRect().Contains(Input.mousePosition))
             {
                 Time.timeScale = 1f;
                 carControlls.Ispause = false;
