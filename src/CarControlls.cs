@@ -202,7 +202,7 @@ public class carControlls : MonoBehaviour
 				AllPaths.mee.soundHolder1.GetComponent<AudioSource>().clip = AllPaths.mee.bighitting;
 				AllPaths.mee.soundHolder1.GetComponent<AudioSource>().PlayOneShot(AllPaths.mee.bighitting);
 				AllPaths.mee.soundHolder1.GetComponent<AudioSource>().volume = 0.5f;
-				HealthBar_go.gameObject.SetActive(false);
+				HealthBar_go.SetActive(false);
 				stopAllControls();
 				StartCoroutine("ShowLevelFail");
 			}
@@ -262,7 +262,7 @@ public class carControlls : MonoBehaviour
 		CheckShare (PlayerPrefs.GetInt("LevelCount"));
 		CheckRate ();
 		yield return new WaitForSeconds(0.05f);
-		collided.gameObject.GetComponent<KillingThief>().enabled = true;
+		collided.GetComponent<KillingThief>().enabled = true;
 		AllPaths.mee.policentheif_go[AllPaths.rrc].SetActive (true);
 		camfollow.mee.GetComponent<AudioSource>().volume = 0;
 		AllPaths.mee.soundHolder1.GetComponent<AudioSource>().clip = AllPaths.mee.levelup;
@@ -544,7 +544,7 @@ public class carControlls : MonoBehaviour
 		if(HighwayMenu.PoliceCarNumber == 1 || HighwayMenu.PoliceCarNumber == 4)
 		{
 			BikeChar.GetComponent<Animation>().CrossFade("Left");
-			Carbody.gameObject.transform.rotation = Quaternion.Slerp(Carbody.gameObject.transform.rotation,CubeLeftt.transform.rotation,Time.deltaTime * 1f);
+			Carbody.transform.rotation = Quaternion.Slerp(Carbody.transform.rotation,CubeLeftt.transform.rotation,Time.deltaTime * 1f);
 		}
 	}
 	void rotateVehicleRight()
@@ -554,7 +554,7 @@ public class carControlls : MonoBehaviour
 		if(HighwayMenu.PoliceCarNumber == 1 || HighwayMenu.PoliceCarNumber == 4)
 		{
 			BikeChar.GetComponent<Animation>().CrossFade("Right");
-			Carbody.gameObject.transform.rotation = Quaternion.Slerp(Carbody.gameObject.transform.rotation,CubeRightt.transform.rotation,Time.deltaTime * 1f);
+			Carbody.transform.rotation = Quaternion.Slerp(Carbody.transform.rotation,CubeRightt.transform.rotation,Time.deltaTime * 1f);
 		}
 	}
 	void rotateVehicleStraight()
@@ -564,7 +564,7 @@ public class carControlls : MonoBehaviour
 		if(HighwayMenu.PoliceCarNumber == 1 || HighwayMenu.PoliceCarNumber == 4)
 		{
 			BikeChar.GetComponent<Animation>().CrossFade("Ride");
-			Carbody.gameObject.transform.rotation = Quaternion.Slerp(Carbody.gameObject.transform.rotation,CubeNormall.transform.rotation,Time.deltaTime * 1f);
+			Carbody.transform.rotation = Quaternion.Slerp(Carbody.transform.rotation,CubeNormall.transform.rotation,Time.deltaTime * 1f);
 		}
 	}
 	void AccelorometerControls()
@@ -575,11 +575,11 @@ public class carControlls : MonoBehaviour
 		// Between these ranges the camera is left as it is.
 		if(tiltAngleZ > 5.4f || tiltAngleZ < -5.2f)
 		{
-			camfollow.mee.CamRef.gameObject.transform.rotation = Quaternion.Slerp (camfollow.mee.CamRef.gameObject.transform.rotation, Quaternion.Euler (1.5f, 89, 0), Time.deltaTime * 1f);
+			camfollow.mee.CamRef.transform.rotation = Quaternion.Slerp (camfollow.mee.CamRef.transform.rotation, Quaternion.Euler (1.5f, 89, 0), Time.deltaTime * 1f);
 		}
 		else if(tiltAngleZ > -0.4f && tiltAngleZ < 0.4f)
 		{
-			camfollow.mee.CamRef.gameObject.transform.rotation = Quaternion.Slerp (camfollow.mee.CamRef.gameObject.transform.rotation, Quaternion.Euler (1.5f, 89, tiltAngleZ * (2.5f * tiltamount)), Time.deltaTime * 1f);
+			camfollow.mee.CamRef.transform.rotation = Quaternion.Slerp (camfollow.mee.CamRef.transform.rotation, Quaternion.Euler (1.5f, 89, tiltAngleZ * (2.5f * tiltamount)), Time.deltaTime * 1f);
 		}
 		if(multitouch.TouchBoosterEnable)
 		{
@@ -604,7 +604,7 @@ public class carControlls : MonoBehaviour
 			if(HighwayMenu.PoliceCarNumber == 1 || HighwayMenu.PoliceCarNumber == 4)
 			{
 				BikeChar.GetComponent<Animation>().CrossFade("Right");
-				Carbody.gameObject.transform.rotation = Quaternion.Slerp(Carbody.gameObject.transform.rotation,CubeRightt.transform.rotation,Time.deltaTime * 1f);
+				Carbody.transform.rotation = Quaternion.Slerp(Carbody.transform.rotation,CubeRightt.transform.rotation,Time.deltaTime * 1f);
 			}
 			
 			if(tiltAngleZ >0.1f)
@@ -618,7 +618,7 @@ public class carControlls : MonoBehaviour
 			
 			// Beyond z 4.8 or -4.5 the heading is eased straight ahead, so the car stops angling
 			// further off the road.
-			if(this.gameObject.transform.position.z > 4.8f || this.gameObject.transform.position.z < -4.5f)
+			if(this.transform.position.z > 4.8f || this.transform.position.z < -4.5f)
 				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.eulerAngles.x,90, this.transform.rotation.eulerAngles.z), Time.deltaTime * 5f);
 			else
 				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.eulerAngles.x,100, this.transform.rotation.eulerAngles.z), Time.deltaTime * 5f);
@@ -633,14 +633,14 @@ public class carControlls : MonoBehaviour
 			{
 				ScidMarks.SetActive(false);
 			}
-			if(this.gameObject.transform.position.z > 4.8f || this.gameObject.transform.position.z < -4.5f)
+			if(this.transform.position.z > 4.8f || this.transform.position.z < -4.5f)
 				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.eulerAngles.x,90, this.transform.rotation.eulerAngles.z), Time.deltaTime * 5f);
 			else
 				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(this.transform.rotation.eulerAngles.x,80, this.transform.rotation.eulerAngles.z), Time.deltaTime * 5f);
 			if(HighwayMenu.PoliceCarNumber == 1 || HighwayMenu.PoliceCarNumber == 4)
 			{
 				BikeChar.GetComponent<Animation>().CrossFade("Left");
-				Carbody.gameObject.transform.rotation = Quaternion.Slerp(Carbody.gameObject.transform.rotation,CubeLeftt.transform.rotation,Time.deltaTime * 1f);
+				Carbody.transform.rotation = Quaternion.Slerp(Carbody.transform.rotation,CubeLeftt.transform.rotation,Time.deltaTime * 1f);
 			}
 		}
 		else
@@ -649,7 +649,7 @@ public class carControlls : MonoBehaviour
 			if(HighwayMenu.PoliceCarNumber == 1 || HighwayMenu.PoliceCarNumber == 4)
 			{
 				BikeChar.GetComponent<Animation>().CrossFade("Ride");
-				Carbody.gameObject.transform.rotation = Quaternion.Slerp(Carbody.gameObject.transform.rotation,CubeNormall.transform.rotation,Time.deltaTime * 1f);
+				Carbody.transform.rotation = Quaternion.Slerp(Carbody.transform.rotation,CubeNormall.transform.rotation,Time.deltaTime * 1f);
 			}
 		}
 	}
@@ -705,19 +705,19 @@ public class carControlls : MonoBehaviour
 			}
 			// Wheel meshes named "tyre" spin about z and all others about x. The spin per frame
 			// equals speed in degrees.
-			if(wheelFLTrans.gameObject.name == "tyre")
+			if(wheelFLTrans.name == "tyre")
 			{
-				wheelFLTrans.gameObject.transform.Rotate (0,0,speed);
-				wheelFRTrans.gameObject.transform.Rotate (0,0,speed);
-				wheelRLTrans.gameObject.transform.Rotate (0,0,speed);
-				WheelRRTrans.gameObject.transform.Rotate (0,0,speed);
+				wheelFLTrans.transform.Rotate (0,0,speed);
+				wheelFRTrans.transform.Rotate (0,0,speed);
+				wheelRLTrans.transform.Rotate (0,0,speed);
+				WheelRRTrans.transform.Rotate (0,0,speed);
 			}
 			else
 			{
-				wheelFLTrans.gameObject.transform.Rotate (speed,0,0);
-				wheelFRTrans.gameObject.transform.Rotate (speed,0,0);
-				wheelRLTrans.gameObject.transform.Rotate (speed,0,0);
-				WheelRRTrans.gameObject.transform.Rotate (speed,0,0);
+				wheelFLTrans.transform.Rotate (speed,0,0);
+				wheelFRTrans.transform.Rotate (speed,0,0);
+				wheelRLTrans.transform.Rotate (speed,0,0);
+				WheelRRTrans.transform.Rotate (speed,0,0);
 			}
 			this.gameObject.transform.rotation.Set(0,0,0,0);
 			// While displaySeconds reads 40, this runs only once per 2 s thanks to runonce. Each
@@ -773,10 +773,10 @@ public class carControlls : MonoBehaviour
 				if (Input.GetKey (KeyCode.RightArrow)) {
 					// Steering stops at z of -5.1 on the right and 5 on the left. Past those
 					// limits sideways velocity is zeroed and the car runs straight.
-					if (this.gameObject.transform.position.z >= -5.1f) {
+					if (this.transform.position.z >= -5.1f) {
 						this.GetComponent<Rigidbody> ().velocity = new Vector3 (speed, -2, -8);
 						rotateVehicleRight();
-						camfollow.mee.CamRef.gameObject.transform.rotation = Quaternion.Slerp (camfollow.mee.CamRef.gameObject.transform.rotation, Quaternion.Euler (1.5f, 89, 7), Time.deltaTime * 1f);
+						camfollow.mee.CamRef.transform.rotation = Quaternion.Slerp (camfollow.mee.CamRef.transform.rotation, Quaternion.Euler (1.5f, 89, 7), Time.deltaTime * 1f);
 						ScidMarks.SetActive(true);
 					} else {
 						print(" car moveee");
@@ -784,10 +784,10 @@ public class carControlls : MonoBehaviour
 						ScidMarks.SetActive(false);
 					}
 				} else if (Input.GetKey (KeyCode.LeftArrow)) {
-					if (this.gameObject.transform.position.z <= 5f) {
+					if (this.transform.position.z <= 5f) {
 						this.GetComponent<Rigidbody> ().velocity = new Vector3 (speed, -2, 8);
 						rotateVehicleLeft();
-						camfollow.mee.CamRef.gameObject.transform.rotation = Quaternion.Slerp (camfollow.mee.CamRef.gameObject.transform.rotation, Quaternion.Euler (1.5f, 89, 350), Time.deltaTime * 1f);
+						camfollow.mee.CamRef.transform.rotation = Quaternion.Slerp (camfollow.mee.CamRef.transform.rotation, Quaternion.Euler (1.5f, 89, 350), Time.deltaTime * 1f);
 						ScidMarks.SetActive(true);
 					} else {
 						this.GetComponent<Rigidbody> ().velocity = new Vector3 (speed, -2, 0);

@@ -362,7 +362,7 @@ public class HighwayMenu : MonoBehaviour {
 		
 		iTween.FadeTo(timuzsetting_gui.gameObject,iTween.Hash("alpha",0,"time",0f));
 		iTween.FadeTo(soundGui.gameObject,iTween.Hash("alpha",0,"time",0f));
-		iTween.MoveTo(moregamesgui.gameObject,iTween.Hash("y",-5f,"time",3,"delay",0.8));
+		iTween.MoveTo(moregamesgui,iTween.Hash("y",-5f,"time",3,"delay",0.8));
 	}
 	
 	void Update () {
@@ -404,7 +404,7 @@ public class HighwayMenu : MonoBehaviour {
 				singleShotSound.GetComponent<AudioSource>().PlayOneShot(sirenSingle);
 				singleShotSound.GetComponent<AudioSource>().volume=0.4f;
 				GetComponent<Camera>().enabled=true;
-				SecondCamera.gameObject.SetActive(false);
+				SecondCamera.SetActive(false);
 				settingPageButtonsReset();
 				ShowupgardePageButtons();
 			}
@@ -841,7 +841,7 @@ public class HighwayMenu : MonoBehaviour {
 		iTween.FadeTo(soundGui.gameObject,iTween.Hash("alpha",1,"time",2f,"delay",0.6f));
 		// Slides the more-games panel up into view. settingPageButtonsReset moves it back down to
 		// y -5.
-		iTween.MoveTo(moregamesgui.gameObject,iTween.Hash("y",-0.87f,"time",3,"delay",0.8));
+		iTween.MoveTo(moregamesgui,iTween.Hash("y",-0.87f,"time",3,"delay",0.8));
 	}
 	/// <summary>
 	/// Intro timeline: 6 s on cam1a, then 5 s flying to cam2a, then cam3a. After 2 more seconds the

@@ -140,7 +140,7 @@ public class TryagainGui_page : MonoBehaviour {
 	{
 		
 		// Resizes the inset to its scaled width and height and moves it to offset 0,0.
-		guiObject.pixelInset = ScaleController.scaledRect(0f,0f,guiObject.gameObject.GetComponent<GUITexture>().pixelInset.width,guiObject.gameObject.GetComponent<GUITexture>().pixelInset.height);
+		guiObject.pixelInset = ScaleController.scaledRect(0f,0f,guiObject.pixelInset.width,guiObject.pixelInset.height);
 		
 	}
 	
@@ -279,13 +279,8 @@ public class TryagainGui_page : MonoBehaviour {
 		
 		
 		
-		float TavelBonus = carControlls.mee.LevelDistance * 2;
-		float OvertakeBonus = carControlls.mee.CloseOverTakes*10;
-		float TimingBonus = 0.5f*((camfollow.displayMinutes * 60f) + camfollow.displaySeconds);
-		
 		// Adds 2 coins per displayed second plus levelScore, once per run; e.g. 1 min 30 s with
-		// levelScore 50 adds 2*90+50 = 230. This total is not built from TavelBonus, OvertakeBonus
-		// or TimingBonus.
+		// levelScore 50 adds 2*90+50 = 230.
 		HighwayMenu.HighWayTotalCoins = HighwayMenu.HighWayTotalCoins+(2 * ((camfollow.displayMinutes * 60) + camfollow.displaySeconds ) + carControlls.mee.levelScore);
 		// Persisted right away so the new total survives leaving the scene through the buttons
 		// below.

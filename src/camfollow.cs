@@ -254,7 +254,7 @@ public class camfollow : MonoBehaviour
 	/// </summary>
 	void SetToScaleController(GUITexture guiObject)
 	{
-		guiObject.pixelInset = ScaleController.scaledRect (0,0,guiObject.gameObject.GetComponent<GUITexture> ().pixelInset.width, guiObject.gameObject.GetComponent<GUITexture> ().pixelInset.height);
+		guiObject.pixelInset = ScaleController.scaledRect (0,0,guiObject.pixelInset.width, guiObject.pixelInset.height);
 	}
     void completetween()
     {
@@ -522,8 +522,8 @@ public class camfollow : MonoBehaviour
             // though Update keeps running.
             StartCoroutine(tryagainshow());
 			stopthiscamera = true;
-			HeroCar.gameObject.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezePosition;
-			HeroCar.gameObject.GetComponent<Rigidbody> ().constraints |= RigidbodyConstraints.FreezeRotation;
+			HeroCar.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezePosition;
+			HeroCar.GetComponent<Rigidbody> ().constraints |= RigidbodyConstraints.FreezeRotation;
 
 
 			carControlls.mee.CarCam_obj.SetActive(true);
