@@ -63,8 +63,6 @@ public class TryagainGui_page : MonoBehaviour {
 		
 		
 		mee = this;
-		// Fires the level-fail action once, after the configured delay, from the try-again screen.
-		if(this.gameObject.name == "Tryagain_Holder") Invoke ("ShowLCAD",gameConfigs.LcAdDelay);
 		
 		Debug.Log("holder :"+this.gameObject.name);
 		
@@ -73,6 +71,8 @@ public class TryagainGui_page : MonoBehaviour {
 		if(this.gameObject.name == "Tryagain_Holder")
 		{
 			runonce = true;
+			// Fires the level-fail action once, after the configured delay, from the try-again screen.
+			Invoke ("ShowLCAD",gameConfigs.LcAdDelay);
 			fromfail = true;
 			fbBtns = GUIUtils.FindAndFit("facebooks");
 			showupgradefromtry = false;
